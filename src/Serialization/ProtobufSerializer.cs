@@ -45,7 +45,7 @@ namespace Melmedex.Asm.Services.DataTransferObjects.Serialization
 
             using(FileStream fileStream = File.Create(fileName))
             {       
-                ProtoBuf.Serializer.Serialize(fileStream, physicsDataContainer);          
+                Model.Serialize(fileStream, physicsDataContainer);          
             }
 
         }
@@ -60,7 +60,7 @@ namespace Melmedex.Asm.Services.DataTransferObjects.Serialization
             {
                 using (FileStream fileStream = File.OpenRead(fileName))
                 {
-                    return ProtoBuf.Serializer.Deserialize<PhysicsDataContainer>(fileStream);
+                    return (PhysicsDataContainer)Model.Deserialize(fileStream, null, typeof(PhysicsDataContainer));
                 }
             }
             else
